@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class DWItemView : MonoBehaviour 
+{
+	public abstract void Init();
+}

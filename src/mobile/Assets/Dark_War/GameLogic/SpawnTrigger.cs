@@ -1,0 +1,5 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Collider))]
+public class SpawnTrigger : MonoBehaviour {
+}
