@@ -6,7 +6,7 @@ public class ZombieFX : MonoBehaviour {
 	
 
 	public void OnDamage(){
-		if(DWSettings.graphics != default(Graphics) && bloodFX != null) 
+		if(DWSettings.graphics != default(DWSettings.Quality) && bloodFX != null) 
 			bloodFX.Play(true);
 
 	}

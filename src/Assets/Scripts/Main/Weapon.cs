@@ -2,13 +2,13 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Assets.SimpleLocalization;
 
 public enum BulletType {
 	Basic, 
 	Explo, 
 	Piercing, 
-	Unlimited
+	Unlimited,
+	None = 10
 }
 
 public enum WeaponType {

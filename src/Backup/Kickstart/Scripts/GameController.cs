@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using P31RestKit;
 
 public class GameController : MonoBehaviour, IHardwareBackable
 {
@@ -954,6 +953,7 @@ public class GameController : MonoBehaviour, IHardwareBackable
 		gateClosingAnimation.wrapMode = WrapMode.ClampForever;
 		gateClosingAnimation.Rewind();
 		gateClosingAnimation.Play();
+		Invoke("FinalizeGameOver", gateClosingAnimation.clip.length);
 		
 		audioControl.GateClosing();
 	}

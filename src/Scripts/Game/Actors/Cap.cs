@@ -209,7 +209,7 @@ public class Cap : MonoBehaviour
     public void Unpause()
     {
         SetAnimatorSpeed(1);
-        StartCoroutine(UpdateCapPosition);
+        this.StartCoroutine(UpdateCapPosition);
         timer.Resume();
     }
 

@@ -177,7 +177,7 @@ public class DWIconManager : MonoBehaviour
     public Sprite GetWeaponIcon(WeaponType wType)
     {
         switch (wType) {
-            case WeaponType.Pistol:
+            case WeaponType.Weapon1:
                 return weapon1;
             case WeaponType.Weapon2:
                 return weapon2;

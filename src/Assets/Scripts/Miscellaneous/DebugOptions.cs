@@ -1,0 +1,4 @@
+public static class DebugOptions
+{
+	public static bool allAchievsUnlocked = false;
+}

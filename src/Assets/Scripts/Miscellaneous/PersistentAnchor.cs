@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public static class PersistentAnchor
+{
+	private static Transform anchor;
+
+	public static Transform Get()
+	{
+		if (anchor == null)
+		{
+			var go = new GameObject("PersistentAnchor");
+			Object.DontDestroyOnLoad(go);
+			anchor = go.transform;
+		}
+		return anchor;
+	}
+}

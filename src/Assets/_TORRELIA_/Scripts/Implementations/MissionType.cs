@@ -1,0 +1,9 @@
+public enum MissionType
+{
+	TimeMin,
+	TimeBelow,
+	Kills,
+	KillsTotalChapter,
+	CoinsTotalChapter,
+	Coins
+}

@@ -1,0 +1,4 @@
+public interface IUIUpdatable
+{
+	void UpdateUI();
+}

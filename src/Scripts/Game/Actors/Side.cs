@@ -1,0 +1,6 @@
+public enum Side
+{
+	Left,
+	Middle,
+	Right
+}

@@ -1,0 +1,6 @@
+public enum PlayAction
+{
+	Default,
+	SelectMode,
+	StartGame
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BodyAnchorReturner : MonoBehaviour
+{
+	public Transform anchor;
+
+	public Transform GetAnchor()
+	{
+		return anchor;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class HPIndicator : MonoBehaviour
+{
+	public abstract void SetHP(float fraction);
+}

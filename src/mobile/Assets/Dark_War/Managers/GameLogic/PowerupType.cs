@@ -1,0 +1,7 @@
+public enum PowerupType
+{
+	massAttack,
+	massiveFireRate,
+	minigun,
+	shield
+}

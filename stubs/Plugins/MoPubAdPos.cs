@@ -1,0 +1,2 @@
+// Stands in for the MoPub plugin's banner position.
+public enum MoPubAdPos { BottomRight }

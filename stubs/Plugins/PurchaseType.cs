@@ -1,0 +1,2 @@
+// Stands in for Unibill's purchase type.
+public enum PurchaseType { Consumable, NonConsumable }
