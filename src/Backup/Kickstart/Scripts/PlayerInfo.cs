@@ -93,12 +93,6 @@ public static class PlayerInfo
 		return level;
 	}
 
-	public static void StartWeaponUpgrade(WeaponType type, int seconds)
-	{
-		weaponUpgrades.Start((int)type, seconds);
-		Save();
-	}
-
 	public static bool isWeaponUpdatePending(WeaponType type)
 	{
 		return weaponUpgrades.IsPending((int)type);

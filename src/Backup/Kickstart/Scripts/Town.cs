@@ -38,9 +38,11 @@ public class Town : MonoBehaviour
 		speed = newSpeed;
 	}
 
+	// Keeps the speed tier the run had: a continue starts again at it.
 	public void Run()
 	{
 		running = true;
+		controller.SetSpeed(-1);
 	}
 
 	public void Stop()

@@ -30,17 +30,18 @@ public class TownBuilder : MonoBehaviour
 	public void BuildFirstStreet()
 	{
 		Transform t = town.transform;
-		BuildStreet(t.position - t.forward * segmentLength, t.rotation, GameParams.GetRandomStreetLength() + 1);
+		BuildStreet(t.position - t.forward * segmentLength, t.rotation, GameParams.GetRandomStreetLength() + 1, false);
 	}
 
+	// A stage's length counts its turns: the street after the last one ends in the final segment.
 	public void BuildStreetFrom(Transform anchor, int length)
 	{
-		BuildStreet(anchor.position, anchor.rotation, length);
+		streetsBuilt++;
+		BuildStreet(anchor.position, anchor.rotation, length, limitedLengthMode && streetsBuilt >= totalSegments);
 	}
 
-	private void BuildStreet(Vector3 start, Quaternion rotation, int length)
+	private void BuildStreet(Vector3 start, Quaternion rotation, int length, bool last)
 	{
-		streetsBuilt++;
 		Vector3 forward = rotation * Vector3.forward;
 		List<GameObject> street = new List<GameObject>();
 		for (int i = 0; i < length; i++)
@@ -48,7 +49,7 @@ public class TownBuilder : MonoBehaviour
 			street.Add(Place(straightPrefab.gameObject, start + forward * (segmentLength * (i + 0.5f)), rotation));
 		}
 		Vector3 end = start + forward * (segmentLength * length);
-		if (limitedLengthMode && streetsBuilt >= totalSegments)
+		if (last)
 		{
 			finalSegment.transform.position = end + forward * (segmentLength * 0.5f);
 			finalSegment.transform.rotation = rotation;

@@ -7,11 +7,6 @@ public sealed class UpgradeTimers
 {
 	private readonly Dictionary<int, DateTime> until = new Dictionary<int, DateTime>();
 
-	public void Start(int key, int seconds)
-	{
-		until[key] = DateTime.UtcNow.AddSeconds(seconds);
-	}
-
 	public bool IsPending(int key)
 	{
 		return until.ContainsKey(key);

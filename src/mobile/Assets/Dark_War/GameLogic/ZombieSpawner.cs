@@ -43,7 +43,7 @@ public class ZombieSpawner : MonoBehaviour
 				while (t > 0)
 				{
 					yield return null;
-					if (!paused && GameController.instance.IsPlaying()) t -= Time.deltaTime;
+					if (!paused && GameController.instance.IsPlaying() && GameController.instance.weapon.running) t -= Time.deltaTime;
 				}
 				Spawn(wave);
 			}
