@@ -154,7 +154,8 @@ public static partial class Scenes
 		win.AddComponent<WinTrigger>().controller = gc;
 		Box(win, 60, 10, 2, 10, 0, true);
 
-		GameObject holder = Root("RecordIndicatorHolder", 0, -100);
+		// The record indicator waits 37 run-distance units (0.15 a world unit) ahead of Bruce, as GameController counts it.
+		GameObject holder = Root("RecordIndicatorHolder", 0, -100, 37 / 0.15f);
 		gc.recordIndicatorHolder = holder.transform;
 		gc.recordIndicator = Sprite(holder, "RecordIndicator", 0, 0, "fx/record").gameObject;
 		gc.recordIndicatorAnchor = Obj(town, "RecordIndicatorAnchor", 0, 0, 37).transform;

@@ -198,6 +198,8 @@ public static class PlayerInfo
 
 	public static void Load()
 	{
+		// A new player's starting bullets stand in the ammo slot.
+		if (!UnityEngine.PlayerPrefs.HasKey(PREFS_KEY)) DWEquipmentManager.EquipAmmo(BulletType.Basic);
 		string[] v = SecurePrefs.GetString(PREFS_KEY, "0;0;0;0;" + STARTING_BULLETS + ";0;0;0;0;0;0;;").Split(';');
 		_coins = int.Parse(v[0]);
 		_skulls = int.Parse(v[1]);
