@@ -27,10 +27,11 @@ public class TownBuilder : MonoBehaviour
 		this.town = town;
 	}
 
+	// The first street is long enough for the tutorial's first pages (GameController.TutorialC) before its turn.
 	public void BuildFirstStreet()
 	{
 		Transform t = town.transform;
-		BuildStreet(t.position - t.forward * segmentLength, t.rotation, GameParams.GetRandomStreetLength() + 1, false);
+		BuildStreet(t.position - t.forward * segmentLength, t.rotation, 2 * GameParams.GetRandomStreetLength() + 1, false);
 	}
 
 	// A stage's length counts its turns: the street after the last one ends in the final segment.
