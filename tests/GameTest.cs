@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -25,6 +26,27 @@ public abstract class GameTest
 				if (type.TypeInitializer != null) RerunStaticConstructor(type);
 			}
 		if (tutorialDone) TutorialManager.SetCompleted();
+	}
+
+	protected sealed class NewPlayer : GameTest { public NewPlayer() : base(false) {} }
+	sealed class Restarted : GameTest {}
+
+	// Quits and starts the game again: the prefs go through their file, every static back to its first value.
+	protected static void Restart()
+	{
+		string old = Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"), file = Path.GetTempFileName();
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", file);
+		try
+		{
+			PlayerPrefs.Save();
+			new Restarted();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", old);
+			File.Delete(file);
+		}
+		Global.Init();
 	}
 
 	// The runtime runs a static constructor once; a call from emitted code runs it again (Debug builds keep the new values).

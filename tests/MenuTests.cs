@@ -1,12 +1,9 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : GameTest
 {
-	sealed class Restarted : GameTest {}
-	sealed class NewPlayer : GameTest { public NewPlayer() : base(false) {} }
 
 	// The menu as the loader leaves it: the game's data loaded, then the Menu scene built and started.
 	static void OpenMenu()
@@ -38,24 +35,6 @@ public class MenuTests : GameTest
 		GameObject go = Driver.Find(name);
 		Assert.True(go != null, name + " is not on screen");
 		return go.GetComponent<TextMesh>().text;
-	}
-
-	// Quits and starts the game again: the prefs go through their file, every static back to its first value.
-	static void Restart()
-	{
-		string old = Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"), file = Path.GetTempFileName();
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", file);
-		try
-		{
-			PlayerPrefs.Save();
-			new Restarted();
-			Global.Init();
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", old);
-			File.Delete(file);
-		}
 	}
 
 	[Fact]
