@@ -245,4 +245,17 @@ public class MenuTests : GameTest
 		Assert.Equal(TutorialState.Completed, TutorialManager.currentState);
 		Assert.True(Shown("MainMenu"));
 	}
+
+	[Fact]
+	public void MenuSceneStartedDirectlyLoadsTheSavedProfile()
+	{
+		SecurePrefs.SetString("player", "0;0;5000;0;500;0;0;0;0;0;0;;");
+		Scenes.Register();
+		Driver.LoadScene("Menu");
+		Driver.Step();
+		Assert.Equal(10, PlayerInfo.Level);
+		Assert.Contains("10", TextOf("LevelText"));
+		Back();
+		Assert.True(Shown("YesNoPopup"));
+	}
 }

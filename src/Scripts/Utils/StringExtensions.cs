@@ -42,12 +42,13 @@ public static class StringExtensions
 
             if (found)
             {
-                index = spaceInsertIndex;
+                index = spaceInsertIndex + 1;
             }
             else
             {
                 builder.Insert(index + fitLength - 1, "-\n");
-                index += fitLength;
+                index += fitLength + 1;
+                length += 2;
             }
         }
 

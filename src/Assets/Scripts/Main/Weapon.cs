@@ -25,7 +25,7 @@ public enum WeaponType {
 	Weapon10,
 	Weapon11,
 	Weapon12,
-    None
+    None = 999
 }
 
 [System.Serializable]
@@ -169,6 +169,7 @@ public sealed class Weapon : MonoBehaviour {
 		}
 			
 		StopAllCoroutines();
+		StopFire(triggerFingerId);
 
 		cachedTransform = GetComponent<Transform>();
 		

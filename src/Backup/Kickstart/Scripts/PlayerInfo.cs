@@ -76,6 +76,7 @@ public static class PlayerInfo
 	public static void SetAmmoAmount(BulletType type, int amount)
 	{
 		ammo[type] = amount;
+		Save();
 		DWUIUpdater.UpdateBullets();
 	}
 
@@ -199,7 +200,11 @@ public static class PlayerInfo
 	public static void Load()
 	{
 		// A new player's starting bullets stand in the ammo slot.
-		if (!UnityEngine.PlayerPrefs.HasKey(PREFS_KEY)) DWEquipmentManager.EquipAmmo(BulletType.Basic);
+		if (!UnityEngine.PlayerPrefs.HasKey(PREFS_KEY))
+		{
+			DWEquipmentManager.EquipAmmo(BulletType.Basic);
+			DWEquipmentManager.Save();
+		}
 		string[] v = SecurePrefs.GetString(PREFS_KEY, "0;0;0;0;" + STARTING_BULLETS + ";0;0;0;0;0;0;;").Split(';');
 		_coins = int.Parse(v[0]);
 		_skulls = int.Parse(v[1]);

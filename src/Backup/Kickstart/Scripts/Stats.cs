@@ -16,7 +16,7 @@ public static class Stats
 		OverallCoins += run.coins;
 		OverallSkulls += run.skulls;
 		OverallZombiesKilled += zombiesKilled;
-		RecordDistance = Math.Max(RecordDistance, run.distance);
+		if (DWChapters.selectedChapter == null) RecordDistance = Math.Max(RecordDistance, run.distance);
 		Save();
 	}
 

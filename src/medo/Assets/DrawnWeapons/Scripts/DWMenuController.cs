@@ -36,6 +36,7 @@ public class DWMenuController : MonoBehaviour
 
     void Awake()
     {
+        Global.Init();
         instance = this;
     }
 
