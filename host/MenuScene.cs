@@ -3,13 +3,17 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The story map's stages in map order (DWChapters' IDs).
+	// The story map's stages in map order (DWChapters' IDs), ten to a page, then the special stages on the last page.
 	static readonly int[] stageIDs =
 	{
 		1, 2, 3, 4, 5, 6, 7, 8, 9, 11000, 11, 12, 13, 14, 15, 16, 17, 18, 19, 11001,
 		21, 22, 23, 24, 25, 26, 27, 28, 29, 11002, 31, 32, 33, 34, 35, 36, 37, 38, 39, 11003,
 		41, 42, 43, 44, 45, 46, 47, 48, 49, 11004,
 	};
+	static readonly int[] specialStageIDs = { 10001, 10002, 10003, 10004, 10005 };
+
+	// A map unit is 320 px: a map page (4 units) is the screen's width.
+	const float MAP_UNIT = 320;
 
 	// The menu: DWMenuController with every pane and popup, the icon manager, audio and the UI camera.
 	static void Menu()
@@ -37,6 +41,8 @@ public static partial class Scenes
 		mc.energyPopup = EnergyPopup(ui);
 		mc.specialOffer = SpecialOfferPopup(ui);
 		mc.comic = ComicPopup(ui);
+		CurrencyView(ui);
+		WalkthroughArrows(ui, mc);
 		ActivateRoots();
 		buttonEffects = false;
 	}
@@ -79,40 +85,58 @@ public static partial class Scenes
 		return p;
 	}
 
-	// Every stage has its view on the map, in a grid of 10 x 5 that the screen holds whole.
+	// The map scrolls from maxX = 0 (page 1 at the screen's left edge) to minX (the last page); the map's x is in map units,
+	// its pages 4 units wide (DWStoryModePane.Scroll). A drag on the area behind the stage views scrolls it.
 	static DWStoryModePane StoryModePane(GameObject ui)
 	{
 		var p = Pane<DWStoryModePane>(ui, "StoryMode");
 		GameObject go = p.gameObject;
 		Label(go, "StoryHeader", 0, 330, LocalizedString.SelectStageHeader);
-		GameObject map = Obj(go, "MapScroll");
+		GameObject view = Obj(go, "MapView", -640, 0);
+		view.transform.localScale = Vector3.one * MAP_UNIT;
+		GameObject map = Obj(view, "MapScroll");
 		p.map = map.transform;
-		p.mapPages = new Renderer[5];
-		for (int i = 0; i < p.mapPages.Length; i++) p.mapPages[i] = Obj(map, "MapPage" + (i + 1), 1280 * i, 0, 10).AddComponent<MeshRenderer>();
-		p.xOffsets = new float[stageIDs.Length];
-		p.chapters = new DWItemView[stageIDs.Length];
-		Sprite starEmpty = Art<Sprite>("ui/star_empty"), starFull = Art<Sprite>("ui/star_full");
+		p.mapPages = new Renderer[6];
+		for (int i = 0; i < p.mapPages.Length; i++) p.mapPages[i] = Obj(map, "MapPage" + (i + 1), 4 * i + 2, 0, 10 / MAP_UNIT).AddComponent<MeshRenderer>();
+		p.minX = -4 * (p.mapPages.Length - 1);
+		p.maxX = 0;
+		// SetPosition reads xOffsets[ID - 1] (11001-11004 as 11-14), and the last for every ID past them: 11000 (STAGE 10, page 1)
+		// and the special stages.
+		p.xOffsets = new float[50];
+		for (int i = 0; i < p.xOffsets.Length - 1; i++) p.xOffsets[i] = -4 * (i / 10);
+		p.chapters = new DWItemView[stageIDs.Length + specialStageIDs.Length];
 		for (int i = 0; i < stageIDs.Length; i++)
-		{
-			string name = "Stage" + (i + 1);
-			GameObject v = Obj(map, name, -540 + 120 * (i % 10), 220 - 110 * (i / 10));
-			Box(v, 110, 90);
-			var view = v.AddComponent<DWStoryModeView>();
-			var b = v.AddComponent<ButtonWithEffect>();
-			b.target = view;
-			b.method = "SelectChapter";
-			view.control = p;
-			view.chapterID = stageIDs[i];
-			view.starEmpty = starEmpty;
-			view.starFull = starFull;
-			view.chapterName = Tm(v);
-			view.lockGO = Sprite(v, name + "Lock", 0, -25, "ui/lock").gameObject;
-			view.hilight = Sprite(v, name + "Next", 0, 0, "ui/stage_hilight").gameObject;
-			view.stars = new[] { Sprite(v, name + "Star1", -30, 30, "ui/star"), Sprite(v, name + "Star2", 0, 35, "ui/star"), Sprite(v, name + "Star3", 30, 30, "ui/star") };
-			p.chapters[i] = view;
-		}
+			p.chapters[i] = StageView(p, map, "Stage" + (i + 1), stageIDs[i], 1280 * (i / 10) + 64 + 128 * (i % 10), i % 2 == 0 ? 100 : -100);
+		for (int i = 0; i < specialStageIDs.Length; i++)
+			p.chapters[stageIDs.Length + i] = StageView(p, map, "SpecialStage" + (i + 1), specialStageIDs[i], 1280 * 5 + 128 + 256 * i, 100);
+		GameObject drag = Obj(go, "MapDragArea", 0, 0, 5);
+		Box(drag, 1280, 720);
+		var d = drag.AddComponent<DWMapDrag>();
+		d.control = p;
+		d.pixelsPerUnit = MAP_UNIT;
 		BackButton(go, "StoryBackButton");
 		return p;
+	}
+
+	// A stage's view on the map at (x, y) px from the map's left edge; tapping it selects the stage.
+	static DWStoryModeView StageView(DWStoryModePane p, GameObject map, string name, int id, float x, float y)
+	{
+		GameObject v = Obj(map, name, x / MAP_UNIT, y / MAP_UNIT);
+		v.transform.localScale = Vector3.one / MAP_UNIT;
+		Box(v, 110, 90);
+		var view = v.AddComponent<DWStoryModeView>();
+		var b = v.AddComponent<ButtonWithEffect>();
+		b.target = view;
+		b.method = "SelectChapter";
+		view.control = p;
+		view.chapterID = id;
+		view.starEmpty = Art<Sprite>("ui/star_empty");
+		view.starFull = Art<Sprite>("ui/star_full");
+		view.chapterName = Tm(v);
+		view.lockGO = Sprite(v, name + "Lock", 0, -25, "ui/lock").gameObject;
+		view.hilight = Sprite(v, name + "Next", 0, 0, "ui/stage_hilight").gameObject;
+		view.stars = new[] { Sprite(v, name + "Star1", -30, 30, "ui/star"), Sprite(v, name + "Star2", 0, 35, "ui/star"), Sprite(v, name + "Star3", 30, 30, "ui/star") };
+		return view;
 	}
 
 	static DWStagePane StagePane(GameObject ui)
@@ -222,9 +246,10 @@ public static partial class Scenes
 		pv.ammoItems = new DWItemView[3];
 		for (int i = 0; i < 3; i++)
 			pv.ammoItems[i] = EquipItem(go, pv, ((BulletType)i) + "Ammo", DWEquipPopupView.ItemType.Ammo, i);
-		SupportType[] order = { SupportType.Grenade, SupportType.FastReload, SupportType.Multicoins, SupportType.Defibrilator, SupportType.None };
+		// Setup skips index 2 (the skull boost, not sold) and the last (no support).
+		SupportType[] order = { SupportType.Grenade, SupportType.FastReload, SupportType.None, SupportType.Multicoins, SupportType.Defibrilator, SupportType.None };
 		pv.supportItems = new DWItemView[order.Length];
-		for (int i = 0; i < order.Length; i++) pv.supportItems[i] = SupportItem(go, order[i] + "Popup", order[i], null, pv, 0);
+		for (int i = 0; i < order.Length; i++) pv.supportItems[i] = SupportItem(go, (i == 2 ? "SkullBoost" : order[i].ToString()) + "Popup", order[i], null, pv, 0);
 		return pv;
 	}
 
@@ -351,6 +376,34 @@ public static partial class Scenes
 		Button(go, "EnergyWatchButton", 250, -150, p, "WatchClick", LocalizedString.WatchText);
 		Button(go, "EnergyCloseButton", 540, 300, p, "Close", LocalizedString.BackButtonText, 160);
 		return p;
+	}
+
+	// The coins and skulls, above the panes, as one object.
+	static void CurrencyView(GameObject ui)
+	{
+		var c = Obj(ui, "Currency", 0, 330, -5).AddComponent<DWCurrencyView>();
+		Label(c.gameObject, "CoinsLabel", 150, 0, LocalizedString.CoinsText);
+		c.coinsText = Text(c.gameObject, "Coins", 250, 0);
+		Label(c.gameObject, "SkullsLabel", 350, 0, LocalizedString.SkullsText);
+		c.skullsText = Text(c.gameObject, "Skulls", 450, 0);
+	}
+
+	// The walkthrough's arrows, left of the main menu's buttons that its pages name: 6 EQUIPMENT, 10 SHOP, 16 PLAY.
+	static void WalkthroughArrows(GameObject ui, DWMenuController mc)
+	{
+		mc.walkthroughArrows = new TutorialArrow[13];
+		mc.walkthroughArrowDirections = new Direction[13];
+		mc.walkthroughArrows[6 - 5] = Arrow(ui, "EquipmentArrow", -40);
+		mc.walkthroughArrows[10 - 5] = Arrow(ui, "ShopArrow", -140);
+		mc.walkthroughArrows[16 - 5] = Arrow(ui, "PlayArrow", 60);
+		for (int i = 0; i < mc.walkthroughArrowDirections.Length; i++) mc.walkthroughArrowDirections[i] = Direction.Right;
+	}
+
+	static TutorialArrow Arrow(GameObject ui, string name, float y)
+	{
+		var a = Obj(ui, name, -190, y, -55, false).AddComponent<TutorialArrow>();
+		a.innerArrow = Sprite(a.gameObject, name + "Inner", 0, 0, "ui/tutorial_arrow").gameObject;
+		return a;
 	}
 
 	static Comic ComicPopup(GameObject ui)

@@ -209,10 +209,10 @@ public static partial class Scenes
 		return so;
 	}
 
-	// The tutorial's pages, loaded by TutorialManager from Resources "tutorial/".
+	// The tutorial's pages, loaded by TutorialManager from Resources "tutorial/": 0-4 in the run, 5-17 the menu walkthrough.
 	static void TutorialPages()
 	{
-		LocalizedString[][] pages =
+		var pages = new List<LocalizedString[]>
 		{
 			new[] { LocalizedString.tutorial_0_header_1, LocalizedString.tutorial_0_header_2, LocalizedString.tutorial_0_info },
 			new[] { LocalizedString.tutorial_1_header_1, LocalizedString.tutorial_1_header_2, LocalizedString.tutorial_1_info },
@@ -220,12 +220,16 @@ public static partial class Scenes
 			new[] { LocalizedString.tutorial_3_header_1, LocalizedString.tutorial_3_header_2, LocalizedString.tutorial_3_info },
 			new[] { LocalizedString.tutorial_4_header_1, LocalizedString.tutorial_4_header_2, LocalizedString.tutorial_4_info },
 		};
-		for (int i = 0; i < pages.Length; i++)
+		for (int i = 5; i <= 16; i++) pages.Add(new[] { LocalizedString.tutorial_5_info + (i - 5) });
+		pages.Add(new[] { LocalizedString.tutorial_17_header_1, LocalizedString.tutorial_17_header_2, LocalizedString.tutorial_17_info });
+		for (int i = 0; i < pages.Count; i++)
 		{
 			GameObject page = Driver.Prefab("TutorialPage" + i);
 			page.layer = UI_LAYER;
 			for (int j = 0; j < pages[i].Length; j++)
-				Label(page, "Tutorial" + i + (j < 2 ? "Header" + (j + 1) : "Info"), 0, 200 - 100 * j, pages[i][j]);
+				Label(page, "Tutorial" + i + (j < pages[i].Length - 1 ? "Header" + (j + 1) : "Info"), 0, 200 - 100 * j, pages[i][j]);
+			// The menu walkthrough's pages (5 on) take the tap that turns them, in front of the menu and its popups.
+			if (i >= 5) Box(Obj(page, "Tutorial" + i + "Blocker", 0, 0, -50), 1280, 720);
 			Driver.AddResource("tutorial/" + i, page);
 		}
 	}

@@ -240,9 +240,90 @@ public class MenuTests : GameTest
 		TutorialManager.SetInGameCompleted();
 		Driver.LoadScene("Menu");
 		Driver.Step();
-		Assert.Equal("WELL DONE", TextOf("InfoTitle"));
+		Assert.Equal("This is the main menu.", TextOf("Tutorial5Info"));
 		Back();
+		Tap("QuitButton");
+		Assert.False(Shown("YesNoPopup"));
+		for (int page = 6; page <= 16; page++)
+		{
+			Assert.True(Shown("Tutorial" + page + "Info") && !Shown("Tutorial" + (page - 1) + "Info"));
+			Assert.Equal(page == 6, Shown("EquipmentArrow"));
+			Assert.Equal(page == 10, Shown("ShopArrow"));
+			Assert.Equal(page == 16, Shown("PlayArrow"));
+			Tap("Tutorial" + page + "Info");
+		}
+		Assert.Equal("WELL DONE", TextOf("Tutorial17Header1"));
+		Assert.Equal(TutorialState.MenuWalkthrough, TutorialManager.currentState);
+		Tap("Tutorial17Info");
 		Assert.Equal(TutorialState.Completed, TutorialManager.currentState);
-		Assert.True(Shown("MainMenu"));
+		Assert.False(Shown("Tutorial17Info") || Shown("PlayArrow"));
+		Tap("PlayButton");
+		Assert.True(Shown("StoryButton"));
+	}
+
+	[Fact]
+	public void PurchasesShowInTheCountersAndAnOwnedMulticoinsIsOfferedInTheEquipPopup()
+	{
+		OpenMenu();
+		PlayerInfo.AddCoins(600);
+		PlayerInfo.AddDiamonds(10);
+		Assert.Equal("600", TextOf("Coins"));
+		Assert.Equal("10", TextOf("Skulls"));
+		Tap("ShopButton");
+		Tap("GrenadeBuyCoinsButton");
+		Tap("MulticoinsBuySkullsButton");
+		Assert.Equal("100", TextOf("Coins"));
+		Assert.Equal("0", TextOf("Skulls"));
+
+		Tap("ShopBackButton");
+		Tap("EquipmentButton");
+		Tap("Support1Slot");
+		Assert.True(Shown("GrenadePopupItem"));
+		Tap("PopupNextButton");
+		Tap("PopupNextButton");
+		Tap("MulticoinsPopupEquipButton");
+		Assert.Equal(SupportType.Multicoins, DWEquipmentManager.firstSupportSlot);
+	}
+
+	static void DragMap(float dx)
+	{
+		Assert.True(Driver.HoldObject(Driver.Find("MapDragArea")));
+		Driver.Step();
+		Vector3 from = Input.mousePosition;
+		for (int i = 1; i <= 10; i++) Driver.TouchMove(from + new Vector3(dx * i / 10, 0, 0));
+		Driver.TouchUp();
+		Driver.Step(12);
+	}
+
+	static string PageArt(int page) => DWMenuController.instance.storyMode.mapPages[page].material.mainTexture?.name;
+
+	[Fact]
+	public void StoryMapOpensAtTheLastUnlockedStageAndADragScrollsItPageByPageWithinItsBounds()
+	{
+		OpenMenu();
+		PlayerInfo.AddXP(100);
+		DWChapters.GetChapterById(22).SetWon();
+		Tap("PlayButton");
+		Tap("StoryButton");
+		Assert.Equal("map/03", PageArt(2));
+		Assert.Null(PageArt(0));
+		Tap("Stage23");
+		Assert.Equal("STAGE 23", TextOf("StageName"));
+		Tap("StageBackButton");
+
+		DragMap(1000);
+		Assert.False(Driver.TapObject(Driver.Find("Stage23")));
+		Assert.Equal("map/02", PageArt(1));
+		Assert.Equal("map/03", PageArt(2));
+		Assert.Null(PageArt(3));
+		DragMap(5000);
+		Assert.Equal(0, DWMenuController.instance.storyMode.map.localPosition.x);
+		Assert.Equal("map/01", PageArt(0));
+		DragMap(-50000);
+		Assert.Equal(-20, DWMenuController.instance.storyMode.map.localPosition.x);
+		Assert.Equal("map/06", PageArt(5));
+		Tap("SpecialStage1");
+		Assert.Equal("FIRE STAGE", TextOf("StageName"));
+		Assert.True(Shown("SpecialStageFX"));
 	}
 }

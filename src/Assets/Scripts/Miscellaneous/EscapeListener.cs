@@ -11,7 +11,7 @@ public class EscapeListener : MonoBehaviour {
 	}
 
 	void Update() {
-		if(Input.GetKeyDown(KeyCode.Escape) && EscapeEvent != null) {
+		if(Input.GetKeyDown(KeyCode.Escape) && EscapeEvent != null && TutorialManager.canEscape) {
 			EscapeEvent();
 		}
 	}

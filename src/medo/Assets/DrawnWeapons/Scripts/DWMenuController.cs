@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,7 +24,13 @@ public class DWMenuController : MonoBehaviour
     public GameObject map;
     public GameObject[] bgCameras;
 
+    // The menu walkthrough's pages, 5 to 17: the arrow at the button a page names (none where it names none) and its direction.
+    public TutorialArrow[] walkthroughArrows;
+    public Direction[] walkthroughArrowDirections;
+
     public int selectedStage;
+
+    const int WALKTHROUGH_FIRST_PAGE = 5, WALKTHROUGH_LAST_PAGE = 17;
 
     readonly Stack<DWMenuPane> history = new Stack<DWMenuPane>();
     DWMenuPane current;
@@ -44,8 +51,28 @@ public class DWMenuController : MonoBehaviour
         current = mainMenu;
         mainMenu.Show();
         if (TutorialManager.currentState == TutorialState.MenuWalkthrough) {
-            ShowInfoPopup(Lang.instance.tutorial_17_header_1, Lang.instance.tutorial_17_info, Lang.instance.ok, TutorialManager.SetCompleted);
+            StartCoroutine(WalkthroughC());
         }
+    }
+
+    // Each page of the walkthrough until the player taps, as the tutorial run's pages wait; then the tutorial is completed.
+    IEnumerator WalkthroughC()
+    {
+        for (int page = WALKTHROUGH_FIRST_PAGE; page <= WALKTHROUGH_LAST_PAGE; page++) {
+            TutorialArrow arrow = walkthroughArrows[page - WALKTHROUGH_FIRST_PAGE];
+            TutorialManager.ShowPage(page);
+            if (arrow) {
+                arrow.SetForDir(walkthroughArrowDirections[page - WALKTHROUGH_FIRST_PAGE]);
+            }
+            do {
+                yield return null;
+            } while (!Input.GetMouseButtonDown(0));
+            if (arrow) {
+                arrow.Hide();
+            }
+        }
+        TutorialManager.HidePages();
+        TutorialManager.SetCompleted();
     }
 
     public void SwitchPane(DWMenuPane from, DWMenuPane to)
