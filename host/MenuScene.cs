@@ -100,10 +100,9 @@ public static partial class Scenes
 		for (int i = 0; i < p.mapPages.Length; i++) p.mapPages[i] = Obj(map, "MapPage" + (i + 1), 4 * i + 2, 0, 10 / MAP_UNIT).AddComponent<MeshRenderer>();
 		p.minX = -4 * (p.mapPages.Length - 1);
 		p.maxX = 0;
-		// SetPosition reads xOffsets[ID - 1] (11001-11004 as 11-14), and the last for every ID past them: 11000 (STAGE 10, page 1)
-		// and the special stages.
-		p.xOffsets = new float[50];
-		for (int i = 0; i < p.xOffsets.Length - 1; i++) p.xOffsets[i] = -4 * (i / 10);
+		// SetPosition reads xOffsets[stage number - 1], the last for the special stages.
+		p.xOffsets = new float[stageIDs.Length];
+		for (int i = 0; i < p.xOffsets.Length; i++) p.xOffsets[i] = -4 * (i / 10);
 		p.chapters = new DWItemView[stageIDs.Length + specialStageIDs.Length];
 		for (int i = 0; i < stageIDs.Length; i++)
 			p.chapters[i] = StageView(p, map, "Stage" + (i + 1), stageIDs[i], 1280 * (i / 10) + 64 + 128 * (i % 10), i % 2 == 0 ? 100 : -100);
@@ -242,7 +241,7 @@ public static partial class Scenes
 		Button(go, "PopupCloseButton", 540, 300, pv, "Close", LocalizedString.BackButtonText, 160);
 		pv.weaponItems = new DWItemView[13];
 		for (int i = 0; i < 13; i++)
-			pv.weaponItems[i] = EquipItem(go, pv, i < 12 ? "Weapon" + (i + 1) : "NoWeapon", DWEquipPopupView.ItemType.Weapon, i);
+			pv.weaponItems[i] = EquipItem(go, pv, i < 12 ? "Weapon" + (i + 1) : "NoWeapon", DWEquipPopupView.ItemType.Weapon, i < 12 ? i : (int)WeaponType.None);
 		pv.ammoItems = new DWItemView[3];
 		for (int i = 0; i < 3; i++)
 			pv.ammoItems[i] = EquipItem(go, pv, ((BulletType)i) + "Ammo", DWEquipPopupView.ItemType.Ammo, i);

@@ -302,17 +302,17 @@ public class MenuTests : GameTest
 	{
 		OpenMenu();
 		PlayerInfo.AddXP(100);
-		DWChapters.GetChapterById(22).SetWon();
+		DWChapters.GetChapterById(29).SetWon();
 		Tap("PlayButton");
 		Tap("StoryButton");
 		Assert.Equal("map/03", PageArt(2));
 		Assert.Null(PageArt(0));
-		Tap("Stage23");
-		Assert.Equal("STAGE 23", TextOf("StageName"));
+		Tap("Stage30");
+		Assert.Equal("STAGE 30", TextOf("StageName"));
 		Tap("StageBackButton");
 
 		DragMap(1000);
-		Assert.False(Driver.TapObject(Driver.Find("Stage23")));
+		Assert.False(Driver.TapObject(Driver.Find("Stage30")));
 		Assert.Equal("map/02", PageArt(1));
 		Assert.Equal("map/03", PageArt(2));
 		Assert.Null(PageArt(3));

@@ -27,8 +27,8 @@ public sealed class DWStoryModePane : DWMenuPane
 
 			pos = map.localPosition;
 
-			if(stage > 11000) {
-				stage -= 10990;
+			if(stage >= 11000) {
+				stage = (stage - 10999) * 10;
 			}
 
 			pos.x = xOffsets[Mathf.Min(Mathf.Max(stage - 1, 0), xOffsets.Length - 1)];
