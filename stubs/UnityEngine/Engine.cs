@@ -307,6 +307,7 @@ namespace UnityEngine
 			Input.NextFrame();
 			foreach (MonoBehaviour mb in Behaviours())
 				if (!mb.started && mb.isActiveAndEnabled) RunStart(mb);
+			Physics.Triggers();
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.isActiveAndEnabled)
 				{
@@ -329,7 +330,6 @@ namespace UnityEngine
 				if (!Call(t.owner, t.method)) Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
 			}
 			invokes.RemoveAll(t => t.cancelled);
-			Physics.Triggers();
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.isActiveAndEnabled) Call(mb, "OnGUI");
