@@ -27,12 +27,12 @@ public class ZombieSpawner : MonoBehaviour
 		StartCoroutine(SpawnC());
 	}
 
-	// Stage: the selected chapter's waves once. Survival: the waves of every chapter in turn, endlessly.
+	// Stage: the selected chapter's waves once. Survival: the story stages' waves in map order from stage 1 on, endlessly.
 	private IEnumerator SpawnC()
 	{
 		while (!GameController.instance.IsPlaying()) yield return null;
 		WaveParams[] waves = survivalMode
-			? DWChapters.GetAllChapters().SelectMany(c => c.waves).ToArray()
+			? DWChapters.GetAllChapters().SkipWhile(c => c.ID != 1).SelectMany(c => c.waves).ToArray()
 			: DWChapters.selectedChapter.waves;
 		for (int w = 0; w < waves.Length || survivalMode; w++)
 		{
