@@ -21,6 +21,7 @@ public sealed class DWSpecialOfferPopup : MonoBehaviour, IHardwareBackable
 	}
 
 	public void Show() {
+		timer = 10;
 		gameObject.SetActive(true);
 		idx = Random.Range(0, 20);
 		ShowOffer();
