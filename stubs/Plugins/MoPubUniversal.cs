@@ -1,4 +1,5 @@
 // Stands in for the MoPub ads plugin: a requested ad is ready a frame later, a shown ad finishes and closes a frame later.
+// It records the interstitials shown (their ad unit ids).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +12,7 @@ public static class MoPubUniversal {
 	public static event Action<string> VideoAdFinishedEvent, ShowOrderReceivedEvent;
 
 	static readonly HashSet<string> interstitials = new HashSet<string>(), videos = new HashSet<string>();
+	public static readonly List<string> shown = new List<string>();
 	public static string Banner { get; private set; }
 
 	public static void Init() {
@@ -28,7 +30,9 @@ public static class MoPubUniversal {
 	}
 
 	public static void ShowInterstitial(string adUnitId) {
-		if (interstitials.Remove(adUnitId)) PluginCallbacks.Post(() => InterstitialClosedEvent?.Invoke());
+		if (!interstitials.Remove(adUnitId)) return;
+		shown.Add(adUnitId);
+		PluginCallbacks.Post(() => InterstitialClosedEvent?.Invoke());
 	}
 
 	public static void RequestVideoInterstitial(string adUnitId) {

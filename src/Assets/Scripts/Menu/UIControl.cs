@@ -109,8 +109,10 @@ public class UIControl : MonoBehaviour {
 		controller.UnpauseGameAfterCountDown();
 	}
 
+	// AGAIN and FINISH: leaving a finished run's game over or win pane (not the pause pane) may show the in-game ad.
 	public void RestartAction() {
 		if (GameOverPane.isBlocking || !DWEnergyManager.TryUseEnergy(1)) return;
+		if (!pausePane.IsVisible()) AdManager.ForceShowAd();
 		pausePane.Hide();
 		controller.AccountRunData();
 		controller.UnpauseGame();
@@ -119,6 +121,7 @@ public class UIControl : MonoBehaviour {
 
 	public void BackToMainAction() {
 		if (GameOverPane.isBlocking) return;
+		if (!pausePane.IsVisible()) AdManager.ForceShowAd();
 		controller.AccountRunData();
 		Application.LoadLevelAsync("Menu");
 	}
