@@ -234,6 +234,10 @@ public static partial class Scenes
 		GameObject hud = u.hud = Obj(ui, "HUD");
 		u.coinsDisplay = Text(hud, "CoinsText", -540, 320);
 		u.timeDisplay = Text(hud, "TimeText", 0, 320);
+		GameObject level = Obj(hud, "LevelIndicator", -300, 320);
+		u.levelIndicator = level.AddComponent<LevelIndicator>();
+		u.levelIndicator.levelDisplay = Text(level, "LevelText", 0, 0);
+		u.levelIndicator.levelBar = Sprite(level, "LevelBar", 0, -30, "ui/level_bar").gameObject.AddComponent<LevelBar>();
 		u.bulletsDisplay = Text(hud, "BulletsText", 520, -140);
 		u.clipDisplay = Text(hud, "ClipText", 400, -140);
 		u.fireControlsCorner = Label(hud, "FireButton", 510, -270, LocalizedString.tutorial_2_info_trigger);

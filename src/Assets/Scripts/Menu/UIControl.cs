@@ -15,6 +15,8 @@ public class UIControl : MonoBehaviour {
 	public GameObject fireControlsCorner;
 	public GameObject pauseButton;
 	public GameObject notEnoughMoneyFlash;
+	[Tooltip("The player's level and its progress bar; each XP gain of the run reaches it")]
+	public LevelIndicator levelIndicator;
 
 	public TextMesh coinsDisplay;
 	public TextMesh bulletsDisplay;
@@ -28,6 +30,7 @@ public class UIControl : MonoBehaviour {
 		instance = this;
 		this.controller = controller;
 		HardwareBackHandler.Register(controller);
+		DWUIUpdater.updateLevelProgressEvent += levelIndicator.ExperienceGained;
 		Reset();
 	}
 
@@ -43,6 +46,7 @@ public class UIControl : MonoBehaviour {
 
 	void OnDestroy() {
 		HardwareBackHandler.Deregister(controller);
+		DWUIUpdater.updateLevelProgressEvent -= levelIndicator.ExperienceGained;
 	}
 
 	void Update() {
