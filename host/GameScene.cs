@@ -280,12 +280,12 @@ public static partial class Scenes
 			var (d, a, c) = LootBox(pp, "PauseLoot" + lootTypes[i], i);
 			pause.lootBoxes[i] = new PausePane.LootBoxDisplay { reward = lootTypes[i], display = d, amountParent = a, counter = c };
 		}
+		// The resume button stands outside both groups: during the tutorial the pane hides them both.
+		Button(pp, "ResumeButton", 0, 0, u, "ResumeAction", LocalizedString.ContinueText);
 		pause.normalButtons = Obj(pp, "PauseButtons");
-		Button(pause.normalButtons, "ResumeButton", 0, 0, u, "ResumeAction", LocalizedString.ContinueText);
 		Button(pause.normalButtons, "RestartButton", 0, -90, u, "RestartAction", LocalizedString.AgainText);
 		Button(pause.normalButtons, "PauseMenuButton", 0, -180, u, "BackToMainAction", LocalizedString.FinishText);
 		pause.tryModeButtons = Obj(pp, "PauseTryButtons");
-		Button(pause.tryModeButtons, "ResumeButton", 0, 0, u, "ResumeAction", LocalizedString.ContinueText);
 		Button(pause.tryModeButtons, "PauseMenuButton", 0, -180, u, "BackToMainAction", LocalizedString.FinishText);
 
 		GameObject bp = Popup(ui, "BailoutPrompt", -20);
