@@ -138,6 +138,7 @@ public static partial class Scenes
 		tb.straightPrefab = street.AddComponent<StraightRoadTrigger>();
 		Box(street, 40, 10, 60, 10, 0, true);
 		Obj(street, "StreetModel").AddComponent<MeshRenderer>();
+		RoadsideBoss(street);
 
 		GameObject turn = Driver.Prefab("Turn");
 		tb.turnPrefab = turn.AddComponent<TurnRoadSegment>();
@@ -161,6 +162,21 @@ public static partial class Scenes
 		gc.recordIndicatorAnchor = Obj(town, "RecordIndicatorAnchor", 0, 0, 37).transform;
 		gc.gateClosingAnimation = Root("Gate", 0, 0, 60).AddComponent<Animation>();
 		gc.gateClosingAnimation.clip = Clip("anim/GateClosing", 2);
+	}
+
+	// A boss beside the street, hidden until Bruce passes it, then shown for its "Start" animation. Its trigger sphere
+	// reaches over the road, within the segment and above the zombies' and obstacles' heads, so only Bruce enters it.
+	static void RoadsideBoss(GameObject street)
+	{
+		GameObject boss = Obj(street, "RoadsideBoss", 24);
+		boss.AddComponent<RoadsideBossAnimation>();
+		var reach = boss.GetComponent<SphereCollider>();
+		reach.isTrigger = true;
+		reach.center = new Vector3(-24, 32.5f, 0);
+		reach.radius = 28;
+		var start = new AnimationClip { name = "Start", length = 2.5f };
+		boss.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { start } };
+		Obj(boss, "RoadsideBossModel").AddComponent<SkinnedMeshRenderer>().enabled = false;
 	}
 
 	// The zombie prefab (its body, HP bar and loot in pools), the sets placed ahead of Bruce, the spawner,

@@ -83,10 +83,15 @@ namespace UnityEngine
 		public bool IsTag(string tag) => false;
 	}
 
+	public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips = new AnimationClip[0]; }
+
+	// A trigger takes the animator toward the state of the trigger's name, which plays its controller's clip of that name.
 	public class Animator : Behaviour
 	{
 		public float speed = 1;
+		public RuntimeAnimatorController runtimeAnimatorController;
 		Dictionary<int, object> values = new Dictionary<int, object>();
+		AnimationClip next;
 		public static int StringToHash(string name)
 		{
 			uint h = 2166136261;
@@ -106,12 +111,16 @@ namespace UnityEngine
 		public void SetBool(string name, bool v) => values[StringToHash(name)] = v;
 		public bool GetBool(int id) => Get<bool>(id);
 		public bool GetBool(string name) => Get<bool>(StringToHash(name));
-		public void SetTrigger(int id) => values[id] = true;
+		public void SetTrigger(int id)
+		{
+			values[id] = true;
+			if (runtimeAnimatorController != null) next = Array.Find(runtimeAnimatorController.animationClips, c => StringToHash(c.name) == id);
+		}
 		public void SetTrigger(string name) => SetTrigger(StringToHash(name));
 		public void ResetTrigger(int id) => values[id] = false;
 		public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => default;
-		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => default;
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo { length = next != null ? next.length : 0 };
 	}
 
 	public enum WrapMode { Once = 1, Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
