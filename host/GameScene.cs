@@ -138,6 +138,7 @@ public static partial class Scenes
 		tb.straightPrefab = street.AddComponent<StraightRoadTrigger>();
 		Box(street, 40, 10, 60, 10, 0, true);
 		Obj(street, "StreetModel").AddComponent<MeshRenderer>();
+		RoadsideBoss(street);
 
 		GameObject turn = Driver.Prefab("Turn");
 		tb.turnPrefab = turn.AddComponent<TurnRoadSegment>();
@@ -161,6 +162,21 @@ public static partial class Scenes
 		gc.recordIndicatorAnchor = Obj(town, "RecordIndicatorAnchor", 0, 0, 37).transform;
 		gc.gateClosingAnimation = Root("Gate", 0, 0, 60).AddComponent<Animation>();
 		gc.gateClosingAnimation.clip = Clip("anim/GateClosing", 2);
+	}
+
+	// A boss beside the street, hidden until Bruce passes it, then shown for its "Start" animation. Its trigger sphere
+	// reaches over the road, within the segment and above the zombies' and obstacles' heads, so only Bruce enters it.
+	static void RoadsideBoss(GameObject street)
+	{
+		GameObject boss = Obj(street, "RoadsideBoss", 24);
+		boss.AddComponent<RoadsideBossAnimation>();
+		var reach = boss.GetComponent<SphereCollider>();
+		reach.isTrigger = true;
+		reach.center = new Vector3(-24, 32.5f, 0);
+		reach.radius = 28;
+		var start = new AnimationClip { name = "Start", length = 2.5f };
+		boss.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { start } };
+		Obj(boss, "RoadsideBossModel").AddComponent<SkinnedMeshRenderer>().enabled = false;
 	}
 
 	// The zombie prefab (its body, HP bar and loot in pools), the sets placed ahead of Bruce, the spawner,
@@ -234,6 +250,10 @@ public static partial class Scenes
 		GameObject hud = u.hud = Obj(ui, "HUD");
 		u.coinsDisplay = Text(hud, "CoinsText", -540, 320);
 		u.timeDisplay = Text(hud, "TimeText", 0, 320);
+		GameObject level = Obj(hud, "LevelIndicator", -300, 320);
+		u.levelIndicator = level.AddComponent<LevelIndicator>();
+		u.levelIndicator.levelDisplay = Text(level, "LevelText", 0, 0);
+		u.levelIndicator.levelBar = Sprite(level, "LevelBar", 0, -30, "ui/level_bar").gameObject.AddComponent<LevelBar>();
 		u.bulletsDisplay = Text(hud, "BulletsText", 520, -140);
 		u.clipDisplay = Text(hud, "ClipText", 400, -140);
 		u.fireControlsCorner = Label(hud, "FireButton", 510, -270, LocalizedString.tutorial_2_info_trigger);
@@ -276,12 +296,12 @@ public static partial class Scenes
 			var (d, a, c) = LootBox(pp, "PauseLoot" + lootTypes[i], i);
 			pause.lootBoxes[i] = new PausePane.LootBoxDisplay { reward = lootTypes[i], display = d, amountParent = a, counter = c };
 		}
+		// The resume button stands outside both groups: during the tutorial the pane hides them both.
+		Button(pp, "ResumeButton", 0, 0, u, "ResumeAction", LocalizedString.ContinueText);
 		pause.normalButtons = Obj(pp, "PauseButtons");
-		Button(pause.normalButtons, "ResumeButton", 0, 0, u, "ResumeAction", LocalizedString.ContinueText);
 		Button(pause.normalButtons, "RestartButton", 0, -90, u, "RestartAction", LocalizedString.AgainText);
 		Button(pause.normalButtons, "PauseMenuButton", 0, -180, u, "BackToMainAction", LocalizedString.FinishText);
 		pause.tryModeButtons = Obj(pp, "PauseTryButtons");
-		Button(pause.tryModeButtons, "ResumeButton", 0, 0, u, "ResumeAction", LocalizedString.ContinueText);
 		Button(pause.tryModeButtons, "PauseMenuButton", 0, -180, u, "BackToMainAction", LocalizedString.FinishText);
 
 		GameObject bp = Popup(ui, "BailoutPrompt", -20);

@@ -15,6 +15,8 @@ public class UIControl : MonoBehaviour {
 	public GameObject fireControlsCorner;
 	public GameObject pauseButton;
 	public GameObject notEnoughMoneyFlash;
+	[Tooltip("The player's level and its progress bar; each XP gain of the run reaches it")]
+	public LevelIndicator levelIndicator;
 
 	public TextMesh coinsDisplay;
 	public TextMesh bulletsDisplay;
@@ -28,6 +30,7 @@ public class UIControl : MonoBehaviour {
 		instance = this;
 		this.controller = controller;
 		HardwareBackHandler.Register(controller);
+		DWUIUpdater.updateLevelProgressEvent += levelIndicator.ExperienceGained;
 		Reset();
 	}
 
@@ -43,6 +46,7 @@ public class UIControl : MonoBehaviour {
 
 	void OnDestroy() {
 		HardwareBackHandler.Deregister(controller);
+		DWUIUpdater.updateLevelProgressEvent -= levelIndicator.ExperienceGained;
 	}
 
 	void Update() {
@@ -109,8 +113,10 @@ public class UIControl : MonoBehaviour {
 		controller.UnpauseGameAfterCountDown();
 	}
 
+	// AGAIN and FINISH: leaving a finished run's game over or win pane (not the pause pane) may show the in-game ad.
 	public void RestartAction() {
 		if (GameOverPane.isBlocking || !DWEnergyManager.TryUseEnergy(1)) return;
+		if (!pausePane.IsVisible()) AdManager.ForceShowAd();
 		pausePane.Hide();
 		controller.AccountRunData();
 		controller.UnpauseGame();
@@ -119,6 +125,7 @@ public class UIControl : MonoBehaviour {
 
 	public void BackToMainAction() {
 		if (GameOverPane.isBlocking) return;
+		if (!pausePane.IsVisible()) AdManager.ForceShowAd();
 		controller.AccountRunData();
 		Application.LoadLevelAsync("Menu");
 	}
