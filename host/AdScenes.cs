@@ -5,6 +5,7 @@ public static partial class Scenes
 	// The ad plugin's own examples: a loader waiting for the entry interstitial, going on to a menu scene.
 	static void LoaderExample()
 	{
+		UICamera();
 		GameObject go = Root("LoaderExample");
 		go.layer = UI_LAYER;
 		go.AddComponent<LoaderExample>().waitLabel = UIText(go, "WaitLabel", 0, 0);
@@ -13,6 +14,7 @@ public static partial class Scenes
 
 	static void MenuSceneExample()
 	{
+		UICamera();
 		GameObject ads = Root("AdManagerExample");
 		ads.AddComponent<InstantVideo>();
 		ads.AddComponent<AdManagerExample>();
@@ -28,6 +30,7 @@ public static partial class Scenes
 	// The plugin's debug scene: OnGUI buttons to request and show ads, and the figures it keeps.
 	static void AdManagerDebugScene()
 	{
+		UICamera();
 		GameObject go = UIRoot("AdManagerDebug");
 		go.AddComponent<InstantVideo>();
 		var d = go.AddComponent<AdManagerDebug>();

@@ -21,6 +21,11 @@ public static partial class Scenes
 	static void Game()
 	{
 		Camera uiCam = UICamera(UI_Y);
+		// The tutorial's pages keep their prefabs' place, the menu's UI around the origin: a camera there shows them over the run.
+		Camera pages = Root("TutorialPagesCamera", 0, 0, -100).AddComponent<Camera>();
+		pages.orthographic = true;
+		pages.orthographicSize = 360;
+		pages.cullingMask = 1 << UI_LAYER;
 		GameObject swipe = Obj(uiCam.gameObject, "SwipeArea", 0, 0, 150);
 		Box(swipe, 1280, 720);
 		swipe.AddComponent<SwipeController>();
@@ -54,7 +59,8 @@ public static partial class Scenes
 		Obj(bruce, "BruceModel").AddComponent<SkinnedMeshRenderer>();
 		bruce.AddComponent<CapShadow>().shadow = Sprite(bruce, "BruceShadow", 0, 0, "fx/shadow").transform;
 		bruce.AddComponent<DWBruceClothing>();
-		GameObject camAnchor = Obj(bruce, "CameraAnchor", 0, 12, -25);
+		// The camera hangs on the anchor that moves Bruce across, not on Bruce, who turns as he steers.
+		GameObject camAnchor = Obj(anchor, "CameraAnchor", 0, 12, -25);
 		cap.camAnim = fx.bruceCameraAnim = camAnchor.AddComponent<Animation>();
 		var cam = gc.mainCamera = Obj(camAnchor, "MainCamera").AddComponent<Camera>();
 		cam.cullingMask = ~(1 << UI_LAYER);

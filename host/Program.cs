@@ -107,6 +107,25 @@ public static class Program
 		Wrap("touch:", items.Where(i => i.Kind == "touchable").Select(i => i.Name), " ");
 		Wrap("buttons:", items.Where(i => i.Kind == "button").Select(i => i.Name), " ");
 		Wrap("gui:", items.Where(i => i.Kind == "gui").Select(i => "[" + i.Text + "]"), " ");
+		if (GameController.instance != null && GameController.instance.IsPlaying()) Wrap("road:", Road(GameController.instance), " | ");
+	}
+
+	// The renderer's part: what the run's camera shows ahead of Bruce, nearest first, with how far it is ahead and
+	// across the road (the joystick's axis), in world units.
+	static IEnumerable<string> Road(GameController gc)
+	{
+		Vector3 bruce = gc.cap.anchor.position;
+		var seen = new List<(float ahead, string text)>();
+		foreach (Component c in gc.town.spawnablesAnchor.GetComponentsInChildren<Component>())
+		{
+			string kind = c is Fireplace f && !f.isDead ? "Fireplace" : c is ZombieAI z && !z.isDead ? "Zombie"
+				: c is DWLoot l ? "Loot " + l.reward[0].rewardType : null;
+			Vector3 d = c.transform.position - bruce;
+			int ahead = Mathf.RoundToInt(d.z), across = Mathf.RoundToInt(d.x);
+			if (kind == null || ahead < 0 || Driver.ScreenPoint(c.gameObject) == null) continue;
+			seen.Add((d.z, kind + " " + ahead + " ahead " + (across == 0 ? "0" : Math.Abs(across) + (across < 0 ? " left" : " right"))));
+		}
+		return seen.OrderBy(i => i.ahead).Select(i => i.text);
 	}
 
 	static void Wrap(string head, IEnumerable<string> parts, string sep)

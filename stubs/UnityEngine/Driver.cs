@@ -10,7 +10,7 @@
 //   Back()                                   queue the Escape key (the hardware back button)
 //   Pause(paused)                            OnApplicationPause(paused) on every active component
 //   ClickGui(text) / ClickButton(name)       click an OnGUI button drawn last frame / invoke a UI Button's onClick
-//   Screen(touchableType = null)             what is on screen: texts, touchables, UI buttons, OnGUI buttons
+//   Screen(touchableType = null)             what a camera shows within the screen: texts, touchables, UI buttons; OnGUI buttons
 //   Find(name, includeInactive = false)      an object by name
 //   LastPlayed(source) / Quit / Errors / Verbose / Seed(n)
 using System;
@@ -133,7 +133,7 @@ namespace UnityEngine
 			var r = new List<Item>();
 			foreach (GameObject go in Engine.Live())
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy || ScreenPoint(go) == null) continue;
 				foreach (Component c in go.components)
 				{
 					if (c is TextMesh tm && (c.renderer == null || c.renderer.enabled)) r.Add(new Item { Kind = "text", Name = go.name, Text = tm.text });

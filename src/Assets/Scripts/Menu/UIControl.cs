@@ -113,10 +113,12 @@ public class UIControl : MonoBehaviour {
 		controller.UnpauseGameAfterCountDown();
 	}
 
-	// AGAIN and FINISH: leaving a finished run's game over or win pane (not the pause pane) may show the in-game ad.
+	// AGAIN and FINISH: leaving a finished run's game over or win pane (not the pause pane) may show the in-game ad;
+	// leaving from the pause pane puts the clip back, as a run's other ends do.
 	public void RestartAction() {
 		if (GameOverPane.isBlocking || !DWEnergyManager.TryUseEnergy(1)) return;
-		if (!pausePane.IsVisible()) AdManager.ForceShowAd();
+		if (pausePane.IsVisible()) controller.weapon.Unload();
+		else AdManager.ForceShowAd();
 		pausePane.Hide();
 		controller.AccountRunData();
 		controller.UnpauseGame();
@@ -125,7 +127,8 @@ public class UIControl : MonoBehaviour {
 
 	public void BackToMainAction() {
 		if (GameOverPane.isBlocking) return;
-		if (!pausePane.IsVisible()) AdManager.ForceShowAd();
+		if (pausePane.IsVisible()) controller.weapon.Unload();
+		else AdManager.ForceShowAd();
 		controller.AccountRunData();
 		Application.LoadLevelAsync("Menu");
 	}

@@ -6,6 +6,7 @@ public class Pool : MonoBehaviour
 	public PoolItem[] prefabs;
 
 	private readonly List<PoolItem> free = new List<PoolItem>();
+	private readonly Dictionary<PoolItem, PoolItem> prefabOf = new Dictionary<PoolItem, PoolItem>();
 
 	public int Size
 	{
@@ -14,16 +15,16 @@ public class Pool : MonoBehaviour
 
 	public T GetRandomItem<T>() where T : Component
 	{
-		PoolItem item;
-		if (free.Count > 0)
+		PoolItem prefab = prefabs[Random.Range(0, prefabs.Length)];
+		PoolItem item = free.Find(f => prefabOf[f] == prefab);
+		if (item != null)
 		{
-			int i = Random.Range(0, free.Count);
-			item = free[i];
-			free.RemoveAt(i);
+			free.Remove(item);
 		}
 		else
 		{
-			item = Instantiate(prefabs[Random.Range(0, prefabs.Length)]) as PoolItem;
+			item = Instantiate(prefab) as PoolItem;
+			prefabOf[item] = prefab;
 		}
 		item.Init(this);
 		item.gameObject.SetActive(true);
