@@ -101,7 +101,7 @@ public static partial class Scenes
 		p.minX = -4 * (p.mapPages.Length - 1);
 		p.maxX = 0;
 		// SetPosition reads xOffsets[stage number - 1], the last for the special stages.
-		p.xOffsets = new float[stageIDs.Length];
+		p.xOffsets = new float[stageIDs.Length + 1];
 		for (int i = 0; i < p.xOffsets.Length; i++) p.xOffsets[i] = -4 * (i / 10);
 		p.chapters = new DWItemView[stageIDs.Length + specialStageIDs.Length];
 		for (int i = 0; i < stageIDs.Length; i++)

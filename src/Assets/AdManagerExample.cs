@@ -165,8 +165,11 @@ public class AdManagerExample : MonoBehaviour
 
     void VideoAdReceived()
     {
-        InstantVideo.instance.SetHasAd(true);
-        InstantVideo.instance.SetCanShow(true);
+        if(InstantVideo.instance != null)
+        {
+            InstantVideo.instance.SetHasAd(true);
+            InstantVideo.instance.SetCanShow(true);
+        }
     }
 
     void VideoInterstitialAdClosed()

@@ -59,7 +59,8 @@ namespace MIVEFEN.Other.Info
 
     void OnEnable()
     {
-      HardwareBackHandler.Register(this);
+      if (!CheckPrefs())
+        HardwareBackHandler.Register(this);
     }
 
     public void HardwareBackAction()
@@ -215,6 +216,7 @@ namespace MIVEFEN.Other.Info
           paragraphObj.SetActive(false);
         }
       }
+      currentMax = Mathf.Min(3, paragraphs.Length - 1);
       Canvas.ForceUpdateCanvases();
       Vector2 rectPos = contentRect.anchoredPosition;
       rectPos.y -= contentRect.sizeDelta.y/2;

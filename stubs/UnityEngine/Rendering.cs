@@ -226,8 +226,11 @@ namespace UnityEngine
 		double started = double.NegativeInfinity;
 		bool playing;
 		public bool isPlaying => playing && (loop || clip == null || Time.timeD - started < clip.length);
-		public void Play() { playing = true; started = Time.timeD; lastPlayed = clip; }
-		public void Stop() { playing = false; }
+		double pausedAt = double.NaN;
+		public void Play() { playing = true; started = Time.timeD; lastPlayed = clip; pausedAt = double.NaN; }
+		public void Stop() { playing = false; pausedAt = double.NaN; }
+		public void Pause() { if (playing) { playing = false; pausedAt = Time.timeD; } }
+		public void UnPause() { if (double.IsNaN(pausedAt)) return; playing = true; started += Time.timeD - pausedAt; pausedAt = double.NaN; }
 		public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1);
 		public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
 	}

@@ -73,12 +73,12 @@ public class AudioControl : MonoBehaviour {
 
 	public void Pause() {
 		paused = true;
-		foreach (AudioSource s in playing) s.Stop();
+		foreach (AudioSource s in playing) s.Pause();
 	}
 
 	public void Resume() {
 		paused = false;
-		foreach (AudioSource s in playing) if (Audible(s)) s.Play();
+		foreach (AudioSource s in playing) if (Audible(s)) s.UnPause();
 	}
 
 	public void Reset() {

@@ -60,14 +60,14 @@ public class DWLoot : MonoBehaviour
 	void OnTriggerEnter(Collider c) {
 
         if (c.CompareTag("Player")) {
+            if (AudioControl.instance != null)
+                AudioControl.instance.Loot();
+			AnimAndFXManager.instance.LootText(ID);
 			for(int i = 0; i < reward.Length; i ++ ) {
-                if (AudioControl.instance != null)
-                    AudioControl.instance.Loot();
-				AnimAndFXManager.instance.LootText(ID);
 				GameController.instance.Award(reward[i]);
                 GameController.instance.weapon.Recache();
-                ReturnThisToPool();
             }
+            ReturnThisToPool();
 
 			Weapon.instance.SyncBullets();
 			

@@ -98,7 +98,7 @@ public sealed class Weapon : MonoBehaviour {
 
 	public static WeaponType currentWeaponType {
 		get {
-			return (WeaponType) activeWeaponIdx;
+			return activeWeaponIdx == MINIGUN_INDICATOR_IDX ? WeaponType.Minigun : (WeaponType) activeWeaponIdx;
 		}
 	}
 	

@@ -21,7 +21,7 @@ public class LevelIndicator : MonoBehaviour {
 	}
 	
 	public void ExperienceGained() {
-		if (PlayerInfo.Level == 100) {
+		if (level == 100) {
 			return;
 		}
 		

@@ -303,6 +303,7 @@ public class GameController : MonoBehaviour, IHardwareBackable
 		currentState = State.Playing;
 		zombiesKilledThisRun = 0;
 		coinsThisRun = 0;
+		SpecialCoinsCollected = 0;
 		SetSpeed(1);
 		cap.Run();
 		town.Run();
@@ -893,13 +894,14 @@ public class GameController : MonoBehaviour, IHardwareBackable
 		ComboManager.Reset();
 		ui.TogglePauseButton(false);
 		canBePaused = false;
-		this.CancelInvoke(StartCheckingForRecord);
+		this.CancelInvoke(CheckForRecord);
+		this.CancelInvoke(CheckForRecordIndicator);
 		
 		if(!TryModeInfo.tryModeActive)
 		{
 			LeaderboardsBridge.PostResults(zombiesKilledThisRun);
 		}
-		ui.ShowWinPane(GetMultipliedCoinsThisRun (), GetMultipliedSpecialCoinsCollected(), DistanceTravelled, GameHelper.CalcPoints(GetMultipliedCoinsThisRun(), GetMultipliedSpecialCoinsCollected(), false), zombiesKilledThisRun);
+		ui.ShowWinPane(GetMultipliedCoinsThisRun (), GetMultipliedSpecialCoinsCollected(), DistanceTravelled, GameHelper.CalcPoints(GetMultipliedCoinsThisRun(), DistanceTravelled, false), zombiesKilledThisRun);
 	}
 	
 	bool timeOver = false;
@@ -995,7 +997,8 @@ public class GameController : MonoBehaviour, IHardwareBackable
 			
 			ui.TogglePauseButton(false);
 			canBePaused = false;
-			this.CancelInvoke(StartCheckingForRecord);
+			this.CancelInvoke(CheckForRecord);
+			this.CancelInvoke(CheckForRecordIndicator);
 			
 			TutorialManager.ShowPage(4);
 			town.BackOff();
@@ -1009,7 +1012,8 @@ public class GameController : MonoBehaviour, IHardwareBackable
 			ui.ShowBailoutPrompt(NextContinueCost, timeOver);
 			ui.TogglePauseButton(false);
 			canBePaused = false;
-			this.CancelInvoke(StartCheckingForRecord);
+			this.CancelInvoke(CheckForRecord);
+			this.CancelInvoke(CheckForRecordIndicator);
 			if(survivalMode && LeaderboardRewards.instance != null)
 			{
 				LeaderboardRewards.instance.CheckScore();

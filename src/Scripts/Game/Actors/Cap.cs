@@ -90,7 +90,7 @@ public class Cap : MonoBehaviour
         {
             if (camAnim != null)
             {
-                camAnim.clip = runLeft;
+                camAnim.clip = turnLeft;
                 camAnim.Rewind();
                 camAnim.Play();
             }
@@ -99,7 +99,7 @@ public class Cap : MonoBehaviour
         {
             if (camAnim != null)
             {
-                camAnim.clip = runRight;
+                camAnim.clip = turnRight;
                 camAnim.Rewind();
                 camAnim.Play();
             }

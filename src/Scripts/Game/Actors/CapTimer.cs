@@ -33,9 +33,9 @@ public class CapTimer : MonoBehaviour
 
     void Finish()
     {
-        CompletionAction();
         enabled = false;
         on = false;
+        CompletionAction();
     }
 
     public void Cancel()

@@ -82,6 +82,7 @@ public sealed class DWEquipmentPane : DWMenuPane
             lastFingerPos = UICam.Get().ScreenToViewportPoint(Input.mousePosition);
         } else if (Input.GetMouseButton(0)) {
             float deltaX = UICam.Get().ScreenToViewportPoint(Input.mousePosition).x - lastFingerPos.x;
+            lastFingerPos = UICam.Get().ScreenToViewportPoint(Input.mousePosition);
             deltaX *= Device.ScreenAspectRaw;
             Vector3 currentPos = itemsTr.localPosition;
             currentPos.x += deltaX;

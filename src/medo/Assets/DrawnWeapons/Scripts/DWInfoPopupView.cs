@@ -27,10 +27,11 @@ public class DWInfoPopupView : MonoBehaviour, IHardwareBackable
     void OkClick()
     {
         gameObject.SetActive(false);
-        if (closeCallback != null) {
-            closeCallback();
-        }
+        Action callback = closeCallback;
         closeCallback = null;
+        if (callback != null) {
+            callback();
+        }
     }
 
     public void Show(string title = null, string message = null, string buttonText = null, Action closeCallback = null)

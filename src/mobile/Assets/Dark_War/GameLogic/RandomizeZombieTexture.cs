@@ -32,7 +32,7 @@ public class RandomizeZombieTexture : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		
 		if(DWSettings.graphics != DWSettings.Quality.Low) {
-			shadow.SetActive(false);
+			if(shadow) shadow.SetActive(false);
 			float t = 0.65f;
 			while (t > 0f)
 			{

@@ -168,7 +168,7 @@ public sealed class ZombieAI : DWEnemy {
 		_hp -= dmg;
 		_hpBar.SetHP(_hp / maxHP);
 
-		if(_hp < 0f) {
+		if(_hp <= 0f) {
 			Die();
 		}
 	}

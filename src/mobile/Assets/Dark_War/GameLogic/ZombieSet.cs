@@ -44,7 +44,7 @@ public sealed class ZombieSet : MonoBehaviour {
 			}
 		}
 
-		return zombies[0];
+		return Instantiate(zombies[0], this.transform.position, Quaternion.identity) as GameObject;
 	}
 	
 	void OnDestroy() {

@@ -326,7 +326,7 @@ public class AnimAndFXManager : MonoBehaviour {
 
 	public IEnumerator LevelUpTextFXC() {
 		float t = 0f;
-		Vector3 xpos = lootTextObj.localPosition;
+		Vector3 xpos = levelUpTextObj.localPosition;
 				
 		while(t < reloadTextXposAnim.keys[reloadTextXposAnim.length-1].time) {
 			xpos.x = reloadTextXposAnim.Evaluate(t);
@@ -412,6 +412,7 @@ public class AnimAndFXManager : MonoBehaviour {
 	public void ZombieIdle(Animator zombieController) {
 
 		zombieIdleActionsCoroutines.Add(zombieController, ZombieIdleActions(zombieController));
+		StartCoroutine(zombieIdleActionsCoroutines[zombieController]);
 
 		zombieController.SetInteger(zombie_state_hash, ZOMBIE_IDLE_STATE);
 	}
