@@ -78,7 +78,11 @@ public class AudioControl : MonoBehaviour {
 
 	public void Resume() {
 		paused = false;
-		foreach (AudioSource s in playing) if (Audible(s)) s.UnPause();
+		foreach (AudioSource s in playing) {
+			if (!Audible(s)) continue;
+			s.UnPause();
+			if (!s.isPlaying) s.Play(); // a loop turned on while paused was never started
+		}
 	}
 
 	public void Reset() {
