@@ -163,33 +163,33 @@ using System.Linq;
 		
 		public static void Save()
 		{
-			var a = new StringBuilder();
+			var sb = new StringBuilder();
 
-            a.AppendCollection(achievs[(int)Type.Coins].completedTiers)			.Append(';');
-            a.AppendCollection(achievs[(int)Type.CoinsTotal].completedTiers)	.Append(';');
-            a.AppendCollection(achievs[(int)Type.CoinsSpent].completedTiers)	.Append(';');
-            a.AppendCollection(achievs[(int)Type.Skulls].completedTiers)		.Append(';');
-            a.AppendCollection(achievs[(int)Type.SkullsTotal].completedTiers)	.Append(';');
-            a.AppendCollection(achievs[(int)Type.SkullsSpent].completedTiers)	.Append(';');
-            a.AppendCollection(achievs[(int)Type.Distance].completedTiers)		.Append(';');
-            a.AppendCollection(achievs[(int)Type.Kills].completedTiers)			.Append(';');
-            a.AppendCollection(achievs[(int)Type.KillsTotal].completedTiers)	.Append(';');
+            sb.AppendCollection(achievs[(int)Type.Coins].completedTiers)			.Append(';');
+            sb.AppendCollection(achievs[(int)Type.CoinsTotal].completedTiers)	.Append(';');
+            sb.AppendCollection(achievs[(int)Type.CoinsSpent].completedTiers)	.Append(';');
+            sb.AppendCollection(achievs[(int)Type.Skulls].completedTiers)		.Append(';');
+            sb.AppendCollection(achievs[(int)Type.SkullsTotal].completedTiers)	.Append(';');
+            sb.AppendCollection(achievs[(int)Type.SkullsSpent].completedTiers)	.Append(';');
+            sb.AppendCollection(achievs[(int)Type.Distance].completedTiers)		.Append(';');
+            sb.AppendCollection(achievs[(int)Type.Kills].completedTiers)			.Append(';');
+            sb.AppendCollection(achievs[(int)Type.KillsTotal].completedTiers)	.Append(';');
 			
-			SecurePrefs.SetString(prefsKey, a.ToString());
+			SecurePrefs.SetString(prefsKey, sb.ToString());
 
-			a.Clear();
+			sb.Clear();
 
-			a.AppendCollection(achievs[(int)Type.Coins].claimedTiers)		.Append(';');
-			a.AppendCollection(achievs[(int)Type.CoinsTotal].claimedTiers)	.Append(';');
-			a.AppendCollection(achievs[(int)Type.CoinsSpent].claimedTiers)	.Append(';');
-			a.AppendCollection(achievs[(int)Type.Skulls].claimedTiers)		.Append(';');
-			a.AppendCollection(achievs[(int)Type.SkullsTotal].claimedTiers)	.Append(';');
-			a.AppendCollection(achievs[(int)Type.SkullsSpent].claimedTiers)	.Append(';');
-			a.AppendCollection(achievs[(int)Type.Distance].claimedTiers)	.Append(';');
-			a.AppendCollection(achievs[(int)Type.Kills].claimedTiers)		.Append(';');
-			a.AppendCollection(achievs[(int)Type.KillsTotal].claimedTiers)	.Append(';');
+			sb.AppendCollection(achievs[(int)Type.Coins].claimedTiers)		.Append(';');
+			sb.AppendCollection(achievs[(int)Type.CoinsTotal].claimedTiers)	.Append(';');
+			sb.AppendCollection(achievs[(int)Type.CoinsSpent].claimedTiers)	.Append(';');
+			sb.AppendCollection(achievs[(int)Type.Skulls].claimedTiers)		.Append(';');
+			sb.AppendCollection(achievs[(int)Type.SkullsTotal].claimedTiers)	.Append(';');
+			sb.AppendCollection(achievs[(int)Type.SkullsSpent].claimedTiers)	.Append(';');
+			sb.AppendCollection(achievs[(int)Type.Distance].claimedTiers)	.Append(';');
+			sb.AppendCollection(achievs[(int)Type.Kills].claimedTiers)		.Append(';');
+			sb.AppendCollection(achievs[(int)Type.KillsTotal].claimedTiers)	.Append(';');
 
-			SecurePrefs.SetString(prefsKey + ".cl", a.ToString());
+			SecurePrefs.SetString(prefsKey + ".cl", sb.ToString());
 		}
 		
 		public static void Load()

@@ -125,9 +125,9 @@ public sealed class DWSupportItemView : DWItemView {
 		valueNormalText.text = DWShopInfo.supportPriceNormal[sType].ToString();
 		valueSkullText.text = DWShopInfo.supportPriceSkull[sType].ToString();
 		
-		int r = PlayerInfo.Level;
+		int level = PlayerInfo.Level;
 		int req = DWShopInfo.supportRequiredLevel[sType];
-		if(r >= req) {
+		if(level >= req) {
 			reqLvGO.SetActive(false);
 		} else {
 			reqLvGO.SetActive(true);

@@ -26,10 +26,10 @@ public class DWLoot : MonoBehaviour
     /// Gets the chests/boxes gathered by the player - global not per level
     /// </summary>
     /// <returns>The chests gathered.</returns>
-    public static int GetLootBoxesGathered(RewardType ID)
+    public static int GetLootBoxesGathered(RewardType rewardType)
     {
         int amount = 0;
-        gatheredLoot.TryGetValue(ID, out amount);
+        gatheredLoot.TryGetValue(rewardType, out amount);
         return amount;
     }
 
@@ -72,9 +72,9 @@ public class DWLoot : MonoBehaviour
 			Weapon.instance.SyncBullets();
 			
 			//Increment total number of loot boxes gathered
-			int idx = 0;
-			gatheredLoot.TryGetValue(reward[0].rewardType, out idx);
-			gatheredLoot[reward[0].rewardType] = idx + 1;
+			int count = 0;
+			gatheredLoot.TryGetValue(reward[0].rewardType, out count);
+			gatheredLoot[reward[0].rewardType] = count + 1;
 		}
         else
         {

@@ -186,14 +186,14 @@ public sealed class ZombieAI : DWEnemy {
 			loot.GetComponent<DWLoot>().OnSpawned();
 		}
 
-		float k = Random.value;
+		float deathSelect = Random.value;
 		if (zombieAudioCounter < 3)
 		{
-			zombieAudio.PlayOneShot(k > 0.5 ? dieSound1 : dieSound2);
+			zombieAudio.PlayOneShot(deathSelect > 0.5 ? dieSound1 : dieSound2);
 			zombieAudioCounter++;
 		}
 		
-		AnimAndFXManager.instance.ZombieDeath(zombieAnimator, k);
+		AnimAndFXManager.instance.ZombieDeath(zombieAnimator, deathSelect);
 
 		if(thisZombieFX)
 			thisZombieFX.OnDeath();
