@@ -33,11 +33,10 @@ public class DWVolumeSlider : Touchable {
 	
 	public override void OnTouchUp() {
 		if(tapOrSwipe) {
-			bool b = true;
 			if(isMusic) {
-				DWSettings.music_on ^= b;
+				DWSettings.music_on ^= true;
 			} else {
-				DWSettings.sfx_on ^= b;
+				DWSettings.sfx_on ^= true;
 			}
 			optionsPane.Setup();
 		}

@@ -618,7 +618,7 @@ public sealed class Weapon : MonoBehaviour {
                                 za = cols[y].GetComponent<ZombieAI>();
                                 if (za != null)
                                 {
-                                    za.Damage(damageCache * exploDamageDistribution.Evaluate(Vector3.Distance(cols[y].transform.position, e.transform.position) / (float)exploRadius));
+                                    za.Damage(damageCache * exploDamageDistribution.Evaluate(Vector3.Distance(cols[y].transform.position, e.transform.position) / exploRadius));
                                 }
 							}
 						}

@@ -217,8 +217,8 @@ public static class DWEquipmentManager
         sb.Append(_support2slotTimedEnableUntil.ToBinary()).Append(';');
         sb.Append((int)_firstWeaponSlot).Append(';');
         sb.Append((int)_secondWeaponSlot).Append(';');
-        if (_bulletSlot == BulletType.None) sb.Append(10).Append(';');
-        else if (_bulletSlot == BulletType.Unlimited) sb.Append(10).Append(';');
+        if (_bulletSlot == BulletType.None) sb.Append((int)BulletType.None).Append(';');
+        else if (_bulletSlot == BulletType.Unlimited) sb.Append((int)BulletType.None).Append(';');
         else sb.Append((int)_bulletSlot).Append(';');
 
         sb.Append((int)_firstSupportSlot).Append(';');

@@ -10,7 +10,7 @@ public sealed class ZombieSet : MonoBehaviour {
 	
 	public static ZombieSet GetZombieSetById(int id)
 	{
-		return allSets.Cast<ZombieSet>().Where(z => z.setID == id).FirstOrDefault();
+		return allSets.Where(z => z.setID == id).FirstOrDefault();
 	}
 
 	[Tooltip("Zombie prefabs")]
